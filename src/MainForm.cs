@@ -293,6 +293,7 @@ namespace RenreNor
 			// 
 			this.tb_t_FileName.Name = "tb_t_FileName";
 			this.tb_t_FileName.Size = new System.Drawing.Size(100, 25);
+			this.tb_t_FileName.TextBox.MinimumSize = new System.Drawing.Size(100, 0);
 			this.tb_t_FileName.ToolTipText = "Enter File Name";
 			this.tb_t_FileName.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tb_t_FileName_KeyDown);
 			// 
@@ -650,9 +651,8 @@ namespace RenreNor
 			{
 				toolStripComboBox1.Items.Add(drivers[i]);
 			}
-			// Index 1 selects the second drive in GetLogicalDrives order. With A:\ and C:\
-			// present, C:\ is preselected.
-			toolStripComboBox1.SelectedIndex = 1;
+			// Index 0 selects the first drive in GetLogicalDrives order, which every machine has.
+			toolStripComboBox1.SelectedIndex = 0;
 		}
 		
 		#endregion
@@ -945,9 +945,9 @@ namespace RenreNor
 		
 		private void tb_t_FileName_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			// Keys.Enter and Keys.Return share one value, and its name is "Return", so either
-			// Enter key matches.
-			if (e.KeyCode.ToString() == "Return")
+			// Keys.Enter and Keys.Return share one value, so comparing the key itself matches
+			// either Enter key.
+			if (e.KeyCode == Keys.Return)
 			{
 				tb_b_go_Click(sender, e);
 			}
