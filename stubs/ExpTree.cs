@@ -17,17 +17,14 @@ namespace ExpTreeLib
 		
 		public event ExpTreeNodeSelectedEventHandler ExpTreeNodeSelected;
 		
-		private StartDir startUpDirectory;
 		private CShItem rootItem;
 		
+		/// <summary>
+		/// Desktop, the one start folder there is, roots the tree at the desktop folder.
+		/// </summary>
 		public StartDir StartUpDirectory
 		{
-			get { return startUpDirectory; }
-			set
-			{
-				startUpDirectory = value;
-				RootItem = CShItem.GetDeskTop();
-			}
+			set { RootItem = CShItem.GetDeskTop(); }
 		}
 		
 		public CShItem RootItem
@@ -59,9 +56,9 @@ namespace ExpTreeLib
 				e.Node.Nodes.Clear();
 				try
 				{
-					foreach (DirectoryInfo dir in new DirectoryInfo(((CShItem)e.Node.Tag).Path).GetDirectories())
+					foreach (string dir in Directory.GetDirectories(((CShItem)e.Node.Tag).Path))
 					{
-						CShItem item = CShItem.GetCShItem(dir.FullName);
+						CShItem item = CShItem.GetCShItem(dir);
 						if (item != null)
 						{
 							e.Node.Nodes.Add(NewNode(item));
