@@ -83,6 +83,8 @@ namespace RenreNor
 		{
 			if (disposing) 
 			{
+				// A running search needs the form for its updates, so it ends first.
+				AbortSearch();
 				if (components != null) 
 				{
 					components.Dispose();
@@ -684,6 +686,7 @@ namespace RenreNor
 		private void tb_b_go_Click(object sender, System.EventArgs e)
 		{
 			//this is the function to initiate search for our target file when the search button or enter key is pressed in the textbox
+			AbortSearch();
 			dircount = 0;
 			foundcount = 0;
 			StatusPanel.Visible = true;
@@ -693,10 +696,27 @@ namespace RenreNor
 			filename = tb_t_FileName.Text;
 			lv1.Items.Clear();
 			// Each search runs on its own new thread so the form stays responsive during long
-			// recursive walks.
+			// recursive walks. It runs in the background, so a suspended search doesn't keep the
+			// program alive.
 			SearchThread = new Thread(StartSearch);
+			SearchThread.IsBackground = true;
 			SearchThread.Start();
 			
+		}
+		
+		/// <summary>
+		/// Ends a search that is still running and waits for it, then shows the update it was
+		/// waiting on, so none of its updates follow. It loops, as a search can be started again
+		/// while that update is shown. A suspended search is left as it is.
+		/// </summary>
+		private void AbortSearch()
+		{
+			while (SearchThread != null && SearchThread.IsAlive && (SearchThread.ThreadState & (ThreadState.Suspended | ThreadState.SuspendRequested)) == 0)
+			{
+				SearchThread.Abort();
+				SearchThread.Join();
+				Application.DoEvents();
+			}
 		}
 		
 		#endregion
@@ -709,6 +729,7 @@ namespace RenreNor
 			// inside subdirectories, never the folder it is given.
 			SearchFileDirInDir(drive, filename);
 			GetDirsInDir(drive, filename);
+			SetProcessVisibility(false);
 		}
 		
 		private void GetDirsInDir(string DirToSearch, string FileToSearch)
@@ -716,6 +737,11 @@ namespace RenreNor
 			//this function is responsible for gettting all the sub drive or folder in search target direcory you entered in strDrive variable
 			//"C:\\" and search for FileToSearch or target file
 			CShItem csh = CShItem.GetCShItem(DirToSearch); //get the pidl for the directory first needed for manipulation
+			// csh is null when the folder has gone since it was listed.
+			if (csh == null)
+			{
+				return;
+			}
 			// The directory is opened through the shell item's Path, so DirToSearch must resolve
 			// to a file-system folder.
 			DirectoryInfo dircont = new DirectoryInfo(csh.Path);
@@ -727,6 +753,9 @@ namespace RenreNor
 			catch (UnauthorizedAccessException)
 			{
 				
+			}
+			catch (IOException)
+			{
 			}
 			
 			if (cdirs != null)
@@ -742,13 +771,6 @@ namespace RenreNor
 					// next sibling, so results appear grouped by branch.
 					GetDirsInDir(cdirs[i].FullName.ToString(), FileToSearch);
 				}
-			}
-			else
-			{
-				// cdirs stays null only when listing the subdirectories threw
-				// UnauthorizedAccessException, so the status panel is hidden at that point, not
-				// only when the whole walk ends.
-				SetProcessVisibility(false);
 			}
 		}
 		
@@ -774,7 +796,7 @@ namespace RenreNor
 		
 		/// <summary>
 		/// The pattern is a wildcard such as wmp*.*. GetFileSystemEntries matches folders as well
-		/// as files. A denied directory is skipped without adding results.
+		/// as files. A denied or vanished directory is skipped without adding results.
 		/// </summary>
 		private void SearchFileDirInDir(string dirToSearch, string fileToSearch)
 		{
@@ -792,6 +814,9 @@ namespace RenreNor
 					AddItemToView(files[i]);
 				}
 			} catch (UnauthorizedAccessException)
+			{
+			}
+			catch (IOException)
 			{
 			}
 			
@@ -1029,6 +1054,10 @@ namespace RenreNor
 		{
 			string[] selectedItems;
 			// Only the focused item is used, so a multi-item selection still yields a single path.
+			if (lv1.FocusedItem == null)
+			{
+				return null;
+			}
 			selectedItems = new string[]{lv1.FocusedItem.Text};
 			return selectedItems;
 		}
@@ -1070,15 +1099,23 @@ namespace RenreNor
 		
 		private void lv_DeleteMenuItem_Click(object sender, System.EventArgs e)
 		{
+			if (lv1.FocusedItem == null)
+			{
+				return;
+			}
 			CShItem csh = null;
 			csh = CShItem.GetCShItem(lv1.FocusedItem.Text);
 			
 			// The shell's delete capability is checked before any file-system call. Items without
-			// it only get a warning.
-			if (csh.CanDelete)
+			// it, or gone since the search, only get a warning.
+			if (csh != null && csh.CanDelete)
 			{
 				if (csh.IsFolder)
 				{
+					if (MessageBox.Show("Delete this folder and all of its contents? " + lv1.FocusedItem.Text, "RenreNor", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes)
+					{
+						return;
+					}
 					try
 					{
 						DirectoryInfo di=new DirectoryInfo(lv1.FocusedItem.Text);
@@ -1086,9 +1123,9 @@ namespace RenreNor
 						di.Delete(true);
 						MessageBox.Show("Directory Deleted : " + lv1.FocusedItem.Text, "RenreNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
 					}
-					catch (Exception)
+					catch (Exception ex)
 					{
-						
+						MessageBox.Show("The Item Could Not Be Deleted : " + ex.Message, "RenreNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					}
 				}
 				else
@@ -1099,9 +1136,9 @@ namespace RenreNor
 						fi.Delete();
 						MessageBox.Show("File Deleted : " + lv1.FocusedItem.Text, "RenreNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
 					}
-					catch (Exception)
+					catch (Exception ex)
 					{
-						
+						MessageBox.Show("The Item Could Not Be Deleted : " + ex.Message, "RenreNor", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					}
 				}
 			}
@@ -1124,12 +1161,16 @@ namespace RenreNor
 		
 		private void lv_ExploreMenuItem_Click(object sender, System.EventArgs e)
 		{
+			if (lv1.FocusedItem == null)
+			{
+				return;
+			}
 			CShItem csh = null;
 			csh = CShItem.GetCShItem(lv1.FocusedItem.Text);
 			
 			// Folders open in an Explorer window. Files are opened with their default handler
 			// instead.
-			if (csh.IsFolder)
+			if (csh != null && csh.IsFolder)
 			{
 				try
 				{
@@ -1159,8 +1200,11 @@ namespace RenreNor
 		{
 			StatusPanel.Visible = false;
 			// Suspend pauses the search thread where it is, so the thread still exists and the
-			// counts keep their values.
-			SearchThread.Suspend();
+			// counts keep their values. Before any search, or after one, there is nothing to pause.
+			if (SearchThread != null && SearchThread.IsAlive)
+			{
+				SearchThread.Suspend();
+			}
 		}
 		
 		private void btn_stopsearch_Click(object sender, System.EventArgs e)

@@ -107,9 +107,10 @@ namespace RenreNor.Tests
 		}
 		
 		/// <summary>
-		/// Runs action; a timer reads the message box it shows and closes it.
+		/// Runs action; a timer reads each message box it shows and answers it. The last text
+		/// is returned.
 		/// </summary>
-		private static string MessageOf(Action action)
+		private static string MessageOf(Action action, DialogResult answer = DialogResult.OK)
 		{
 			string text = null;
 			using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
@@ -123,7 +124,7 @@ namespace RenreNor.Tests
 						if (message != null)
 						{
 							text = (string)message.GetValue(open);
-							open.Close();
+							open.DialogResult = answer;
 						}
 					}
 				};
@@ -196,9 +197,22 @@ namespace RenreNor.Tests
 			Assert.Equal(expected.OrderBy(t => t), Hits);
 			Assert.Equal("Found : 4", Get<Label>("Found").Text);
 			Assert.Equal("Directories Searched : 3", Get<Label>("SearchedDirs").Text);
+			Assert.False(Get<Panel>("StatusPanel").Visible);
 			
 			Search("*.none");
 			Assert.Empty(Hits);
+			
+			// sub vanishes once listed, while the worker waits for the UI thread to count it.
+			Get<Label>("SearchedDirs").TextChanged += delegate
+			{
+				if (Get<Label>("SearchedDirs").Text == "Directories Searched : 1")
+				{
+					Directory.Delete(Path.Combine(root, "sub"), true);
+				}
+			};
+			Search("*.txt");
+			Assert.Equal(new[]{Path.Combine(root, "a.txt")}, Hits);
+			Assert.False(Get<Panel>("StatusPanel").Visible);
 		}
 		
 		[Fact]
@@ -206,7 +220,23 @@ namespace RenreNor.Tests
 		{
 			ToolStripTextBox box = Get<ToolStripTextBox>("tb_t_FileName");
 			Assert.True(box.Width >= 100, "the File Name box can't be clicked");
-			Search("c.*", () => Raise(box.TextBox, "OnKeyDown", new KeyEventArgs(Keys.Enter)));
+			// Enter comes while the search of * waits for its second hit to be shown. That
+			// search ends, and none of its hits stay.
+			Label found = Get<Label>("Found");
+			EventHandler restart = null;
+			restart = delegate
+			{
+				found.TextChanged -= restart;
+				form.BeginInvoke((MethodInvoker)delegate
+				{
+					Thread.Sleep(200);
+					box.Text = "c.*";
+					Raise(box.TextBox, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+				});
+			};
+			found.TextChanged += restart;
+			Search("*");
+			Ended(Get<Thread>("SearchThread"));
 			Assert.Equal(new[]{Path.Combine(root, "sub", "deep", "c.txt")}, Hits);
 		}
 		
@@ -214,6 +244,8 @@ namespace RenreNor.Tests
 		public void StopButtonsEndOrSuspendTheSearch()
 		{
 			Panel status = Get<Panel>("StatusPanel");
+			// Before any search there is nothing to pause.
+			Get<ToolStripButton>("tls_b_stop").PerformClick();
 			// The worker waits on the UI thread for its first update, so it is still running.
 			SelectDrive();
 			Get<ToolStripTextBox>("tb_t_FileName").Text = "*";
@@ -229,11 +261,14 @@ namespace RenreNor.Tests
 			Get<ToolStripButton>("tls_b_stop").PerformClick();
 			Assert.False(status.Visible);
 			Assert.NotEqual((ThreadState)0, search.ThreadState & (ThreadState.Suspended | ThreadState.SuspendRequested));
+			Assert.True(search.IsBackground, "a suspended search keeps the program alive");
 #pragma warning disable 618
 			search.Resume();
 #pragma warning restore 618
 			search.Abort();
 			Ended(search);
+			// After the search has ended there is nothing to stop either.
+			Get<ToolStripButton>("tls_b_stop").PerformClick();
 		}
 		
 		[Fact]
@@ -272,6 +307,8 @@ namespace RenreNor.Tests
 			Search("*.txt");
 			string file = Path.Combine(root, "a.txt");
 			string folder = Path.Combine(root, "sub", "dir.txt");
+			List.FocusedItem = null;
+			Get<ToolStripMenuItem>("lv_ExploreMenuItem").PerformClick();
 			Focus(file);
 			Assert.Equal(file, ArgumentsTo("xdg-open", Get<ToolStripMenuItem>("lv_OpenMenuItem").PerformClick));
 			Assert.Equal(file, ArgumentsTo("xdg-open", Get<ToolStripMenuItem>("lv_ExploreMenuItem").PerformClick));
@@ -284,6 +321,9 @@ namespace RenreNor.Tests
 		{
 			Search("a.txt");
 			string file = Path.Combine(root, "a.txt");
+			List.FocusedItem = null;
+			Get<ToolStripMenuItem>("lv_CopyMenuItem").PerformClick();
+			Get<ToolStripMenuItem>("lv_CutMenuItem").PerformClick();
 			Focus(file);
 			foreach (var menu in new[]{Tuple.Create("lv_CopyMenuItem", 5), Tuple.Create("lv_CutMenuItem", 2)})
 			{
@@ -299,14 +339,19 @@ namespace RenreNor.Tests
 		{
 			Search("*.*");
 			ToolStripMenuItem delete = Get<ToolStripMenuItem>("lv_DeleteMenuItem");
+			List.FocusedItem = null;
+			delete.PerformClick();
 			string file = Path.Combine(root, "a.txt");
 			Focus(file);
 			Assert.Equal("File Deleted : " + file, MessageOf(delete.PerformClick));
 			Assert.False(File.Exists(file));
+			Assert.Equal("The Item Cannot Be Deleted : " + file, MessageOf(delete.PerformClick));
 			
 			string folder = Path.Combine(root, "sub");
 			Focus(folder);
-			Assert.Equal("Directory Deleted : " + folder, MessageOf(delete.PerformClick));
+			Assert.StartsWith("Delete this folder and all of its contents?", MessageOf(delete.PerformClick, DialogResult.No));
+			Assert.True(Directory.Exists(folder));
+			Assert.Equal("Directory Deleted : " + folder, MessageOf(delete.PerformClick, DialogResult.Yes));
 			Assert.False(Directory.Exists(folder));
 			
 			string readOnly = Path.Combine(root, "skip.log");
@@ -341,8 +386,16 @@ namespace RenreNor.Tests
 		}
 		
 		[Fact]
-		public void ExitEndsTheProgram()
+		public void ClosingOrExitEndsTheProgram()
 		{
+			// Closing the window while a search waits for its first update ends the search.
+			SelectDrive();
+			Get<ToolStripTextBox>("tb_t_FileName").Text = "*";
+			Get<ToolStripButton>("tb_b_go").PerformClick();
+			Thread search = Get<Thread>("SearchThread");
+			form.Close();
+			Assert.False(search.IsAlive);
+			
 			Exception failure = null;
 			Thread program = new Thread(() =>
 			{
