@@ -23,8 +23,8 @@ namespace RenreNor
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.MenuStrip menuStrip1;
 		private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem LargeIconsRenreNorToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem viewToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem LargeIconsToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem SmallIconsToolStripMenuItem;
 		private ToolStripMenuItem exitToolStripMenuItem1;
 		private ToolStrip MainToolBar;
@@ -37,11 +37,11 @@ namespace RenreNor
 		private System.Windows.Forms.ToolStripLabel tb_l_FileName;
 		private System.Windows.Forms.ToolStripTextBox tb_t_FileName;
 		private System.Windows.Forms.ToolStripButton tb_b_go;
-		private System.Windows.Forms.ToolStripMenuItem thumbnailsToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem1;
+		private System.Windows.Forms.ToolStripMenuItem listToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem helpTopicsToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem caldaRexOnlineToolStripMenuItem1;
-		private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem1;
+		private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem tileToolStripMenuItem;
 		private System.Windows.Forms.PictureBox AdPicture;
 		private System.Windows.Forms.Panel StatusPanel;
@@ -103,15 +103,15 @@ namespace RenreNor
 			this.menuStrip1 = new System.Windows.Forms.MenuStrip();
 			this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.exitToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
-			this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.LargeIconsRenreNorToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.viewToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.LargeIconsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.SmallIconsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.thumbnailsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.listToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.tileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.helpToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+			this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.helpTopicsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.caldaRexOnlineToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
-			this.aboutToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+			this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.MainToolBar = new System.Windows.Forms.ToolStrip();
 			this.tb_l_selectdrive = new System.Windows.Forms.ToolStripLabel();
 			this.toolStripComboBox1 = new System.Windows.Forms.ToolStripComboBox();
@@ -163,8 +163,8 @@ namespace RenreNor
 			// 
 			this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
 			this.fileToolStripMenuItem,
-			this.helpToolStripMenuItem,
-			this.helpToolStripMenuItem1});
+			this.viewToolStripMenuItem,
+			this.helpToolStripMenuItem});
 			this.menuStrip1.Location = new System.Drawing.Point(0, 0);
 			this.menuStrip1.Name = "menuStrip1";
 			this.menuStrip1.Size = new System.Drawing.Size(620, 24);
@@ -186,23 +186,23 @@ namespace RenreNor
 			this.exitToolStripMenuItem1.Text = "Exit";
 			this.exitToolStripMenuItem1.Click += new System.EventHandler(this.exitToolStripMenuItem1_Click);
 			// 
-			// helpToolStripMenuItem
+			// viewToolStripMenuItem
 			// 
-			this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-			this.LargeIconsRenreNorToolStripMenuItem,
+			this.viewToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.LargeIconsToolStripMenuItem,
 			this.SmallIconsToolStripMenuItem,
-			this.thumbnailsToolStripMenuItem,
+			this.listToolStripMenuItem,
 			this.tileToolStripMenuItem});
-			this.helpToolStripMenuItem.Name = "helpToolStripMenuItem";
-			this.helpToolStripMenuItem.Size = new System.Drawing.Size(41, 20);
-			this.helpToolStripMenuItem.Text = "View";
+			this.viewToolStripMenuItem.Name = "viewToolStripMenuItem";
+			this.viewToolStripMenuItem.Size = new System.Drawing.Size(41, 20);
+			this.viewToolStripMenuItem.Text = "View";
 			// 
-			// LargeIconsRenreNorToolStripMenuItem
+			// LargeIconsToolStripMenuItem
 			// 
-			this.LargeIconsRenreNorToolStripMenuItem.Name = "LargeIconsRenreNorToolStripMenuItem";
-			this.LargeIconsRenreNorToolStripMenuItem.Size = new System.Drawing.Size(141, 22);
-			this.LargeIconsRenreNorToolStripMenuItem.Text = "Large Icons";
-			this.LargeIconsRenreNorToolStripMenuItem.Click += new System.EventHandler(this.aboutRenreNorToolStripMenuItem_Click);
+			this.LargeIconsToolStripMenuItem.Name = "LargeIconsToolStripMenuItem";
+			this.LargeIconsToolStripMenuItem.Size = new System.Drawing.Size(141, 22);
+			this.LargeIconsToolStripMenuItem.Text = "Large Icons";
+			this.LargeIconsToolStripMenuItem.Click += new System.EventHandler(this.LargeIconsToolStripMenuItem_Click);
 			// 
 			// SmallIconsToolStripMenuItem
 			// 
@@ -211,12 +211,12 @@ namespace RenreNor
 			this.SmallIconsToolStripMenuItem.Text = "Small Icons";
 			this.SmallIconsToolStripMenuItem.Click += new System.EventHandler(this.SmallIconsToolStripMenuItem_Click);
 			// 
-			// thumbnailsToolStripMenuItem
+			// listToolStripMenuItem
 			// 
-			this.thumbnailsToolStripMenuItem.Name = "thumbnailsToolStripMenuItem";
-			this.thumbnailsToolStripMenuItem.Size = new System.Drawing.Size(141, 22);
-			this.thumbnailsToolStripMenuItem.Text = "List";
-			this.thumbnailsToolStripMenuItem.Click += new System.EventHandler(this.thumbnailsToolStripMenuItem_Click);
+			this.listToolStripMenuItem.Name = "listToolStripMenuItem";
+			this.listToolStripMenuItem.Size = new System.Drawing.Size(141, 22);
+			this.listToolStripMenuItem.Text = "List";
+			this.listToolStripMenuItem.Click += new System.EventHandler(this.listToolStripMenuItem_Click);
 			// 
 			// tileToolStripMenuItem
 			// 
@@ -225,15 +225,15 @@ namespace RenreNor
 			this.tileToolStripMenuItem.Text = "Tile";
 			this.tileToolStripMenuItem.Click += new System.EventHandler(this.tileToolStripMenuItem_Click);
 			// 
-			// helpToolStripMenuItem1
+			// helpToolStripMenuItem
 			// 
-			this.helpToolStripMenuItem1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
 			this.helpTopicsToolStripMenuItem,
 			this.caldaRexOnlineToolStripMenuItem1,
-			this.aboutToolStripMenuItem1});
-			this.helpToolStripMenuItem1.Name = "helpToolStripMenuItem1";
-			this.helpToolStripMenuItem1.Size = new System.Drawing.Size(40, 20);
-			this.helpToolStripMenuItem1.Text = "Help";
+			this.aboutToolStripMenuItem});
+			this.helpToolStripMenuItem.Name = "helpToolStripMenuItem";
+			this.helpToolStripMenuItem.Size = new System.Drawing.Size(40, 20);
+			this.helpToolStripMenuItem.Text = "Help";
 			// 
 			// helpTopicsToolStripMenuItem
 			// 
@@ -249,12 +249,12 @@ namespace RenreNor
 			this.caldaRexOnlineToolStripMenuItem1.Text = "CaldaRex Online";
 			this.caldaRexOnlineToolStripMenuItem1.Click += new System.EventHandler(this.caldaRexOnlineToolStripMenuItem1_Click);
 			// 
-			// aboutToolStripMenuItem1
+			// aboutToolStripMenuItem
 			// 
-			this.aboutToolStripMenuItem1.Name = "aboutToolStripMenuItem1";
-			this.aboutToolStripMenuItem1.Size = new System.Drawing.Size(185, 22);
-			this.aboutToolStripMenuItem1.Text = "About";
-			this.aboutToolStripMenuItem1.Click += new System.EventHandler(this.aboutToolStripMenuItem1_Click);
+			this.aboutToolStripMenuItem.Name = "aboutToolStripMenuItem";
+			this.aboutToolStripMenuItem.Size = new System.Drawing.Size(185, 22);
+			this.aboutToolStripMenuItem.Text = "About";
+			this.aboutToolStripMenuItem.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click);
 			// 
 			// MainToolBar
 			// 
@@ -670,7 +670,7 @@ namespace RenreNor
 			Application.Exit();
 		}
 		
-		private void aboutToolStripMenuItem_Click(object sender, System.EventArgs e)
+		private void detailsToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
 			lv1.View = View.Details;
 		}
@@ -982,12 +982,12 @@ namespace RenreNor
 		
 		#region "Menu Strip 2 Code"
 		#region "View Menu 2 Code"
-		private void aboutToolStripMenuItem1_Click(object sender, System.EventArgs e)
+		private void aboutToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
 			MessageBox.Show("RenreNor v1.0\t\nDeveloped By : Sample Author\t\nhttp://caldarex.example\t", "RenreNor", MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
 		
-		private void aboutRenreNorToolStripMenuItem_Click(object sender, System.EventArgs e)
+		private void LargeIconsToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
 			lv1.View = View.LargeIcon;
 		}
@@ -997,7 +997,7 @@ namespace RenreNor
 			lv1.View = View.SmallIcon;
 		}
 		
-		private void thumbnailsToolStripMenuItem_Click(object sender, System.EventArgs e)
+		private void listToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
 			lv1.View = View.List;
 		}

@@ -364,11 +364,11 @@ namespace RenreNor.Tests
 		[Fact]
 		public void ViewMenuSetsTheListView()
 		{
-			Get<ToolStripMenuItem>("LargeIconsRenreNorToolStripMenuItem").PerformClick();
+			Get<ToolStripMenuItem>("LargeIconsToolStripMenuItem").PerformClick();
 			Assert.Equal(View.LargeIcon, List.View);
 			Get<ToolStripMenuItem>("SmallIconsToolStripMenuItem").PerformClick();
 			Assert.Equal(View.SmallIcon, List.View);
-			Get<ToolStripMenuItem>("thumbnailsToolStripMenuItem").PerformClick();
+			Get<ToolStripMenuItem>("listToolStripMenuItem").PerformClick();
 			Assert.Equal(View.List, List.View);
 			Get<ToolStripMenuItem>("tileToolStripMenuItem").PerformClick();
 			Assert.Equal(View.Tile, List.View);
@@ -378,7 +378,7 @@ namespace RenreNor.Tests
 		public void HelpMenuShowsMessagesAndStartsTheBrowser()
 		{
 			Assert.StartsWith("Enter Text or WildCards", MessageOf(Get<ToolStripMenuItem>("helpTopicsToolStripMenuItem").PerformClick));
-			Assert.StartsWith("RenreNor v1.0", MessageOf(Get<ToolStripMenuItem>("aboutToolStripMenuItem1").PerformClick));
+			Assert.StartsWith("RenreNor v1.0", MessageOf(Get<ToolStripMenuItem>("aboutToolStripMenuItem").PerformClick));
 			
 			string browser = "C:\\Program Files\\Internet Explorer\\iexplore.exe";
 			Assert.Equal("http://www.caldarex.example", ArgumentsTo(browser, Get<ToolStripMenuItem>("caldaRexOnlineToolStripMenuItem1").PerformClick));
