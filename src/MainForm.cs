@@ -648,10 +648,10 @@ namespace RenreNor
 		void MainForm_Load(object sender, System.EventArgs e)
 		{
 			//make available logical driver to the dropdown in the main menu form
-			string[] drivers = System.Environment.GetLogicalDrives();
-			for (int i = 0; i < drivers.Length; i++)
+			string[] drives = System.Environment.GetLogicalDrives();
+			for (int i = 0; i < drives.Length; i++)
 			{
-				toolStripComboBox1.Items.Add(drivers[i]);
+				toolStripComboBox1.Items.Add(drives[i]);
 			}
 			// Index 0 selects the first drive in GetLogicalDrives order, which every machine has.
 			toolStripComboBox1.SelectedIndex = 0;
@@ -774,23 +774,23 @@ namespace RenreNor
 			}
 		}
 		
-		private void SetProcessVisibility(bool complete)
+		private void SetProcessVisibility(bool visible)
 		{
-			//this function is responsible to set the visibility of status panel visibility based on the condition processing is complete or not
+			//this function is responsible to set the visibility of status panel visibility based on the condition processing is running or not
 			if (this.SearchedDirs.InvokeRequired)
 			{
 				try {
 					SetProcVis d = new SetProcVis(SetProcessVisibility);
 					// Invoke blocks this worker until the UI thread has run the call, so status
 					// updates are applied in the order the search makes them.
-					this.Invoke(d, new object[]{complete});
+					this.Invoke(d, new object[]{visible});
 				} 
 				catch (NullReferenceException){
 				}
 			}
 			else
 			{
-				StatusPanel.Visible = complete;
+				StatusPanel.Visible = visible;
 			}
 		}
 		
