@@ -766,10 +766,10 @@ namespace RenreNor
 					// three subfolders and none below reports 3.
 					dircount++;
 					AddDirCount("Directories Searched : " + dircount); //update the searched directory count, then search the files in the subdirectory
-					SearchFileDirInDir(cdirs[i].FullName.ToString(), FileToSearch);
+					SearchFileDirInDir(cdirs[i].FullName, FileToSearch);
 					// Depth-first recursion: a subdirectory's whole subtree is searched before its
 					// next sibling, so results appear grouped by branch.
-					GetDirsInDir(cdirs[i].FullName.ToString(), FileToSearch);
+					GetDirsInDir(cdirs[i].FullName, FileToSearch);
 				}
 			}
 		}
@@ -882,13 +882,12 @@ namespace RenreNor
 			}
 			else
 			{
-				CShItem csh = null;
 				ListViewItem lvi = lv1.Items.Add(text);
 				// foundcount is changed only here, on the UI thread, while dircount is changed
 				// only on the search thread.
 				foundcount++;
 				Found.Text = "Found : " + foundcount;
-				csh = CShItem.GetCShItem(text);
+				CShItem csh = CShItem.GetCShItem(text);
 				
 				//colour the icon
 				lvi.ImageIndex = SystemImageListManager.GetIconIndex(ref csh, false, false);
@@ -920,11 +919,9 @@ namespace RenreNor
 		
 		private void lv1_ItemSelectionChanged(object sender, System.Windows.Forms.ListViewItemSelectionChangedEventArgs e)
 		{
-			CShItem csh = null;
-			
 			// Item text is always the full path added by AddItemToView, which is what GetCShItem
 			// needs.
-			csh = CShItem.GetCShItem(e.Item.Text);
+			CShItem csh = CShItem.GetCShItem(e.Item.Text);
 			try {
 				if (csh != null && csh.IsFolder)
 				{
@@ -955,8 +952,8 @@ namespace RenreNor
 			// csh may be null here, and the catch then leaves the labels from the previous
 			// selection in place.
 			try {
-				lblFileName.Text = "File Name : " + csh.DisplayName.ToString();
-				lblFileExt.Text = "File Type : " + csh.TypeName.ToString();
+				lblFileName.Text = "File Name : " + csh.DisplayName;
+				lblFileExt.Text = "File Type : " + csh.TypeName;
 				// Integer division rounds down: 1500 bytes shows as 1Kb, and anything under 1024
 				// bytes shows as 0Kb.
 				lblFileSize.Text = "File Size : " + csh.Length / 1024 + "Kb";
@@ -1052,14 +1049,12 @@ namespace RenreNor
 		
 		private string[] GetSelection()
 		{
-			string[] selectedItems;
 			// Only the focused item is used, so a multi-item selection still yields a single path.
 			if (lv1.FocusedItem == null)
 			{
 				return null;
 			}
-			selectedItems = new string[]{lv1.FocusedItem.Text};
-			return selectedItems;
+			return new string[]{lv1.FocusedItem.Text};
 		}
 		
 		private void lv_CopyMenuItem_Click(object sender, System.EventArgs e)
@@ -1103,8 +1098,7 @@ namespace RenreNor
 			{
 				return;
 			}
-			CShItem csh = null;
-			csh = CShItem.GetCShItem(lv1.FocusedItem.Text);
+			CShItem csh = CShItem.GetCShItem(lv1.FocusedItem.Text);
 			
 			// The shell's delete capability is checked before any file-system call. Items without
 			// it, or gone since the search, only get a warning.
@@ -1150,8 +1144,7 @@ namespace RenreNor
 		
 		private void t_b_HomeTree_Click(object sender, System.EventArgs e)
 		{
-			CShItem csh = CShItem.GetDeskTop();
-			treeView1.RootItem = csh;
+			treeView1.RootItem = CShItem.GetDeskTop();
 		}
 		
 		private void exitToolStripMenuItem1_Click(object sender, System.EventArgs e)
@@ -1165,8 +1158,7 @@ namespace RenreNor
 			{
 				return;
 			}
-			CShItem csh = null;
-			csh = CShItem.GetCShItem(lv1.FocusedItem.Text);
+			CShItem csh = CShItem.GetCShItem(lv1.FocusedItem.Text);
 			
 			// Folders open in an Explorer window. Files are opened with their default handler
 			// instead.
