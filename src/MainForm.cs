@@ -1013,8 +1013,8 @@ namespace RenreNor
 		public void loadSTWeb()
 		{
 			// The URL is passed as a command-line argument, without waiting (false) and with no
-			// timeout (-1).
-			Interaction.Shell("\"C:\\Program Files\\Internet Explorer\\iexplore.exe\" http://www.caldarex.example", AppWinStyle.NormalFocus, false, -1);
+			// timeout.
+			Interaction.Shell("\"C:\\Program Files\\Internet Explorer\\iexplore.exe\" http://www.caldarex.example", AppWinStyle.NormalFocus, false, Timeout.Infinite);
 		}
 		
 		private void AdPicture_Click(object sender, System.EventArgs e)
@@ -1078,11 +1078,11 @@ namespace RenreNor
 				// paste the real files.
 				IDataObject dataObject = new DataObject(DataFormats.FileDrop, sel);
 				
-				//add the preferred drop effect: 2 (move) marks a cut, 5 (copy and link) marks a copy
+				//add the preferred drop effect: Move marks a cut, Copy and Link mark a copy
 				MemoryStream ms = new MemoryStream(4);
 				// The drop effect is a 4-byte little-endian value, so only the first byte is set.
 				// For example, cut gives 02 00 00 00, which reads as 2.
-				byte[] bytes = new byte[]{(byte)(cut ? 2 : 5), 0, 0, 0};
+				byte[] bytes = new byte[]{(byte)(cut ? DragDropEffects.Move : DragDropEffects.Copy | DragDropEffects.Link), 0, 0, 0};
 				ms.Write(bytes, 0, bytes.Length);
 				dataObject.SetData("Preferred DropEffect", ms);
 				
